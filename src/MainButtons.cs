@@ -10,6 +10,7 @@ public class MainButtons : MonoBehaviour    //Bian Buttons in main menu
 
     public void StartGame()     //Switches scene to main battle screen
     {
+        Time.timeScale = 1;     //Starts unpaused if the game was left paused
         SceneManager.LoadScene("Battle1");
     }
     public void ExitGame()      //Exits entire game

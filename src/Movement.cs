@@ -277,7 +277,7 @@ public class Movement : MonoBehaviour   //MAIN CHARACTER MOVEMENT
             Shuffle(1);
             Shuffle(2);
             Shuffle(3);
-            yield return new WaitForSeconds(0.001f);
+            yield return null;
         }
     }
 
@@ -362,6 +362,7 @@ public class Movement : MonoBehaviour   //MAIN CHARACTER MOVEMENT
             valX.x = 189.75f;
         if (valX.x < -190.75)
             valX.x = -190.75f;
+        transform.position = valX;
      
         /*
          * 
