@@ -38,7 +38,7 @@ namespace UnityEngine
         }
 
         // Removes the object t seconds of game time later.
-        public static void Destroy(Object obj, float t = 0f)
+        public static void Destroy(Object obj, float t)
         {
             Engine.Destroy((GameObject)obj, t);
         }
@@ -49,7 +49,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform = new Transform();
         public bool activeSelf = true;
-        public List<Component> components = new List<Component>();
+        internal List<Component> components = new List<Component>();
         // A prefab lives outside the scene: it is not run, hit or shown until it is cloned.
         internal bool inScene = true;
 

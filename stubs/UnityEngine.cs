@@ -40,7 +40,7 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
+        public float a;
     }
 
     public static class Mathf
@@ -96,7 +96,6 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {
     }

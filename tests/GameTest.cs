@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -42,6 +43,8 @@ public abstract class GameTest
     protected static GameObject Find(string name) => Host.Find(name);
 
     protected static Vector3 Pos(string name) => Find(name).transform.position;
+
+    protected static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
 
     protected static List<GameObject> All(string name)
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -312,12 +311,16 @@ public class JobTests : GameTest
     public void LevelUpCarriesXpOverAndOffersThreeDifferentUpgrades()
     {
         Play("Battle1");
+        // Caps leave three upgrades to offer: max health, regen and the dagger unlock.
+        int[,] caps = { { 1, 2, 22 }, { 1, 4, 9 }, { 1, 5, 10 }, { 1, 6, 10 }, { 2, 1, 5 }, { 2, 2, 4 }, { 2, 3, 4 }, { 2, 4, 2 } };
+        for (int i = 0; i < caps.GetLength(0); i++)
+            Upgrading.upg[caps[i, 0], caps[i, 1]] = caps[i, 2];
         Movement.xpcount = 7;
         Host.Frames(1);
         Assert.Equal(2, Movement.xpcount);
         Assert.Equal(2, Movement.LevelCounter);
         Assert.Contains("Sound: LevelUP at 0.7", Log.ToString());
-        Host.Frames(20);
+        Host.Frames(100);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("Xp: 2/6", Text("XpDisplay"));
         foreach (string shown in new[] { "BackgroundBlack", "Upgrade1", "Upgrade2", "Upgrade3" })
@@ -328,8 +331,7 @@ public class JobTests : GameTest
             (Movement.UpgradeCategory2, Movement.UpgradeType2),
             (Movement.UpgradeCategory3, Movement.UpgradeType3)
         };
-        Assert.Equal(3, offers.Count);
-        Assert.DoesNotContain(offers, o => o.Item1 == 3 && o.Item2 != 1);
+        Assert.Equal(new HashSet<(int, int)> { (1, 1), (1, 3), (3, 1) }, offers);
     }
 
     [Fact]
@@ -404,6 +406,4 @@ public class JobTests : GameTest
         Host.Frames(3);
         Assert.DoesNotContain(sound, Engine.objects);
     }
-
-    static string Text(string name) => Find(name).GetComponent<TMP_Text>().text;
 }

@@ -59,7 +59,7 @@ public class RuleTests : GameTest
         {
             Movement.xpcount = thresholds[i] + 1;
             Host.Frames(3);
-            Assert.Equal("Xp: 1/" + thresholds[i + 1], Find("XpDisplay").GetComponent<TMPro.TMP_Text>().text);
+            Assert.Equal("Xp: 1/" + thresholds[i + 1], Text("XpDisplay"));
             Host.Click("Upgrade1");
         }
     }
