@@ -58,6 +58,15 @@ public abstract class GameTest
         Assert.True(done());
     }
 
+    // Takes every capped upgrade of the categories up to lastCategory to its cap, as Movement.Shuffle checks them.
+    protected static void ReachCaps(int lastCategory)
+    {
+        int[,] caps = { { 1, 2, 22 }, { 1, 4, 9 }, { 1, 5, 10 }, { 1, 6, 10 }, { 2, 1, 5 }, { 2, 2, 4 }, { 2, 3, 4 }, { 2, 4, 2 }, { 3, 2, 4 }, { 3, 3, 2 }, { 3, 4, 4 }, { 3, 5, 4 } };
+        for (int i = 0; i < caps.GetLength(0); i++)
+            if (caps[i, 0] <= lastCategory)
+                Upgrading.upg[caps[i, 0], caps[i, 1]] = caps[i, 2];
+    }
+
     // Offers the upgrade on the first button, as a level-up does, and presses it.
     protected static void Pick(int category, int type)
     {

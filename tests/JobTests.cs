@@ -312,9 +312,7 @@ public class JobTests : GameTest
     {
         Play("Battle1");
         // Caps leave three upgrades to offer: max health, regen and the dagger unlock.
-        int[,] caps = { { 1, 2, 22 }, { 1, 4, 9 }, { 1, 5, 10 }, { 1, 6, 10 }, { 2, 1, 5 }, { 2, 2, 4 }, { 2, 3, 4 }, { 2, 4, 2 } };
-        for (int i = 0; i < caps.GetLength(0); i++)
-            Upgrading.upg[caps[i, 0], caps[i, 1]] = caps[i, 2];
+        ReachCaps(2);
         Movement.xpcount = 7;
         Host.Frames(1);
         Assert.Equal(2, Movement.xpcount);

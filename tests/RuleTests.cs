@@ -26,9 +26,7 @@ public class RuleTests : GameTest
         }
         Assert.Equal(new HashSet<int> { 2, 3, 4, 5 }, daggerTypes);
 
-        int[,] caps = { { 1, 2, 22 }, { 1, 4, 9 }, { 1, 5, 10 }, { 1, 6, 10 }, { 2, 1, 5 }, { 2, 2, 4 }, { 2, 3, 4 }, { 2, 4, 2 }, { 3, 2, 4 }, { 3, 3, 2 }, { 3, 4, 4 }, { 3, 5, 4 } };
-        for (int i = 0; i < caps.GetLength(0); i++)
-            Upgrading.upg[caps[i, 0], caps[i, 1]] = caps[i, 2];
+        ReachCaps(3);
         for (int i = 0; i < 300; i++)
         {
             Movement.Shuffle(3);
