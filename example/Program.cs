@@ -63,10 +63,10 @@ public static class Host
     // Presses the shown button that calls that method; Upgrade1-3 press Ugrade on that button.
     public static bool Click(string name)
     {
-        GameObject upgrade = Find(name);
-        if (upgrade != null && upgrade.activeSelf && upgrade.GetComponent<Upgrading>() != null)
+        Upgrading upgrade = Find(name)?.GetComponent<Upgrading>();
+        if (upgrade != null && upgrade.gameObject.activeSelf)
         {
-            upgrade.GetComponent<Upgrading>().Ugrade();
+            upgrade.Ugrade();
             return true;
         }
         if (Array.IndexOf(Clicks, name) < 0)
@@ -106,14 +106,14 @@ public static class Host
         }
         s.Append("Shown:");
         foreach (string board in Boards)
-            if (Find(board) != null && Find(board).activeSelf)
+            if (Find(board)?.activeSelf == true)
                 s.Append(" " + board);
         s.AppendLine();
         for (int i = 1; i <= 3; i++)
         {
-            GameObject upgrade = Find("Upgrade" + i);
-            if (upgrade != null && upgrade.activeSelf)
-                s.AppendLine("Upgrade" + i + ": " + upgrade.GetComponent<Upgrading>().UpTitle.text + " - " + upgrade.GetComponent<Upgrading>().UpDesc.text);
+            Upgrading upgrade = Find("Upgrade" + i)?.GetComponent<Upgrading>();
+            if (upgrade != null && upgrade.gameObject.activeSelf)
+                s.AppendLine("Upgrade" + i + ": " + upgrade.UpTitle.text + " - " + upgrade.UpDesc.text);
         }
         GameObject camera = Find("Camera");
         if (camera != null)
