@@ -144,8 +144,7 @@ public class AttackController : MonoBehaviour   //When character spawns starts O
     {
         GameObject DaggerAtackOne = Instantiate(obj); //Imports new daggers
         DaggerAtackOne = RotateDagger(DaggerAtackOne, x, y); //Rotates them depending from the direction it moves
-        // Daggers are only deactivated, never destroyed, and their move coroutine keeps running
-        // after that.
+        // The move coroutine stops once the dagger is destroyed.
         StartCoroutine(DestoryObj(DaggerAtackOne, 3.1f)); //Destroys them after 3 sec of existing
         StartDagger(DaggerAtackOne, x, y); //Gives them imput to move in one direction
     }
@@ -203,7 +202,8 @@ public class AttackController : MonoBehaviour   //When character spawns starts O
 
         // The 0.001s wait resumes about once a frame, so the dagger moves roughly every frame.
         yield return new WaitForSeconds(0.001f);
-        StartCoroutine(DaggerMove(obj, x, y));
+        if (obj != null)
+            StartCoroutine(DaggerMove(obj, x, y));
     }
 
     /// <summary>
@@ -265,5 +265,6 @@ public class AttackController : MonoBehaviour   //When character spawns starts O
     {
         yield return new WaitForSeconds(time);
         obj.SetActive(false);
+        Destroy(obj);
     }
 }

@@ -101,6 +101,8 @@ public class Movement : MonoBehaviour   //MAIN CHARACTER MOVEMENT
         Vector3 pos = new Vector3(x, y, 0);
         gameObject.transform.position = pos;
 
+        // The grid is static, so each new battle starts it empty before the map generator runs.
+        NdMapGenerator.Decorations = new int[2005, 2005];
         // Dec_Eq shifts map coordinates to array indices; it clears the spawn cell and its four
         // neighbours.
         NdMapGenerator.Decorations[x+ NdMapGenerator.Dec_Eq, y+ NdMapGenerator.Dec_Eq] = 1; //Sets empty space for the starter map to remove lootboxes
@@ -143,10 +145,13 @@ public class Movement : MonoBehaviour   //MAIN CHARACTER MOVEMENT
         // wait's end.
         StartCoroutine(UpdateXp());
 
-        // Death reloads "SampleScene", but static stats such as health are not reset by a scene
-        // load.
+        // Death reloads "SampleScene"; health is static and outlives the load, so it is refilled
+        // first.
         if (health <= 0)
+        {
+            health = maxhealth;
             SceneManager.LoadScene("SampleScene");  //If you die restart the game
+        }
     }
 
     /// <summary>
@@ -345,10 +350,9 @@ public class Movement : MonoBehaviour   //MAIN CHARACTER MOVEMENT
 
         Vector3 dir = new Vector3(moveX, moveY, 0) * speed * Time.deltaTime; //Determines direction of the character
 
-        // A frame step is rarely 1 unit long, so diagonal input at normal frame rates still moves
-        // about 1.41 times faster.
-        if (dir.magnitude >= 1) //Prevents speed boost of 1.41 when moving diagonaly
-            dir.Normalize();
+        // A step longer than one frame's travel is diagonal and is cut back to that length.
+        if (dir.magnitude > speed * Time.deltaTime) //Prevents speed boost of 1.41 when moving diagonaly
+            dir = dir * (speed * Time.deltaTime / dir.magnitude);
 
         transform.Translate(dir); //Moves the character
 

@@ -12,8 +12,7 @@ public class NdMapGenerator : MonoBehaviour
     public int LastX, LastY;
     /// <summary>
     /// Occupancy grid shared by all placement methods: a cell set to 1 is taken and later items
-    /// reroll onto a free cell. It is static, so marks survive into a second generator in the same
-    /// run unless cleared.
+    /// reroll onto a free cell. It is static, so the player's Start clears it for each battle.
     /// </summary>
     public static int[,] Decorations = new int[2005, 2005];
     /// <summary>
@@ -57,8 +56,8 @@ public class NdMapGenerator : MonoBehaviour
             X = UnityEngine.Random.Range(-200, 200);
             Y = UnityEngine.Random.Range(-80, 80);
         }
-        // The egg's cell is never marked, so later props may land on it.
         Instantiate(egg1, new Vector3(X, Y, 10), transform.rotation);
+        Decorations[X + Dec_Eq, Y + Dec_Eq] = 1;
     }
 
     void AppleGenerate()
@@ -145,8 +144,6 @@ public class NdMapGenerator : MonoBehaviour
         int X = UnityEngine.Random.Range(-200, 200);
         int Y = UnityEngine.Random.Range(-80, 80);
         int Temp = UnityEngine.Random.Range(1, 101);
-        // These barrels never mark the grid, so later ones and any other placement may overlap
-        // them.
         while (Decorations[X + Dec_Eq, Y + Dec_Eq] == 1)
         {
             X = UnityEngine.Random.Range(-200, 200);
@@ -155,6 +152,7 @@ public class NdMapGenerator : MonoBehaviour
         if (Temp <= 10) Ist = (GameObject)Instantiate(barrel2, new Vector3(X, Y, -.5f), transform.rotation);
         else if (Temp <= 100) Ist = (GameObject)Instantiate(barrel, new Vector3(X, Y, -.5f), transform.rotation);
         RotateObj(Ist);
+        Decorations[X + Dec_Eq, Y + Dec_Eq] = 1;
         yield return new WaitForSeconds(20);
         // Each pass starts a fresh coroutine rather than looping, so one new barrel spawns per
         // twenty seconds until this component is stopped.

@@ -84,6 +84,7 @@ namespace UnityEngine
                     doomed.Remove(d);
                     Stop(d.obj);
                     d.obj.inScene = false;
+                    d.obj.destroyed = true;
                     objects.Remove(d.obj);
                 }
             if (nextScene != null)

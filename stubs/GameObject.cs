@@ -7,6 +7,7 @@ namespace UnityEngine
     public class Object
     {
         public string name;
+        internal bool destroyed;
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -38,10 +39,23 @@ namespace UnityEngine
         }
 
         // Removes the object t seconds of game time later.
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj, float t = 0)
         {
             Engine.Destroy((GameObject)obj, t);
         }
+
+        // A destroyed object equals null.
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aGone = (object)a == null || a.destroyed, bGone = (object)b == null || b.destroyed;
+            return aGone || bGone ? aGone && bGone : ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) => !(a == b);
+
+        public override bool Equals(object other) => base.Equals(other);
+
+        public override int GetHashCode() => base.GetHashCode();
     }
 
     public class GameObject : Object

@@ -102,6 +102,15 @@ public class JobTests : GameTest
 
         Host.Frames(1210);
         Assert.Equal(73, All("Barrel").Count + All("BigBarrel").Count);
+
+        // A new battle starts with an empty grid.
+        int marks = 0;
+        foreach (int cell in NdMapGenerator.Decorations)
+            marks += cell;
+        Play("Battle1");
+        foreach (int cell in NdMapGenerator.Decorations)
+            marks -= cell;
+        Assert.InRange(marks, -300, 300);
     }
 
     [Fact]
@@ -134,8 +143,8 @@ public class JobTests : GameTest
         Assert.Equal(p.x + 9.6f, Pos("Player").x, 2);
         Host.Axis(1, 1);
         Host.Frames(60);
-        Assert.Equal(p.x + 19.2f, Pos("Player").x, 2);
-        Assert.Equal(p.y + 9.6f, Pos("Player").y, 2);
+        Assert.Equal(p.x + 9.6f + 6.79f, Pos("Player").x, 2);
+        Assert.Equal(p.y + 6.79f, Pos("Player").y, 2);
 
         Find("Player").transform.position = new Vector3(189, 74, 0);
         Host.Frames(60);
@@ -182,6 +191,10 @@ public class JobTests : GameTest
         Movement.TakeDamage(200);
         Host.Frames(1);
         Assert.Equal("SampleScene", Engine.scene);
+        GameObject player = Find("Player");
+        Host.Frames(5);
+        Assert.Same(player, Find("Player"));
+        Assert.Equal(100, Movement.health);
     }
 
     [Fact]
@@ -228,8 +241,13 @@ public class JobTests : GameTest
         Assert.Equal(3, All("Dagger").FindAll(g => g.activeSelf).Count);
         Host.Frames(8);
         Assert.False(first.activeSelf);
+        Assert.DoesNotContain(first, Engine.objects);
+        x = first.transform.position.x;
         Host.Frames(10);
-        Assert.Equal(4, All("Dagger").Count);
+        Assert.Equal(x, first.transform.position.x);
+        Assert.Single(All("Dagger"));
+        Host.Frames(600);
+        Assert.InRange(All("Dagger").Count, 1, 6);
     }
 
     [Fact]

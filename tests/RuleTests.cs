@@ -89,11 +89,11 @@ public class RuleTests : GameTest
         for (int level = 0; level < pulses.Length; level++)
         {
             Upgrading.upg[3, 5] = level;
-            int before = All("Dagger").Count;
-            Until(() => All("Dagger").Count > before);
+            List<GameObject> before = All("Dagger");
+            Until(() => All("Dagger").Exists(g => !before.Contains(g)));
             Vector3 p = Pos("Player");
             List<string> fired = new List<string>();
-            foreach (GameObject dagger in All("Dagger").GetRange(before, All("Dagger").Count - before))
+            foreach (GameObject dagger in All("Dagger").FindAll(g => !before.Contains(g)))
             {
                 // Each starts 1.3 along its direction and has taken one step of 0.3.
                 Vector3 d = dagger.transform.position;
