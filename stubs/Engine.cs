@@ -45,7 +45,10 @@ namespace UnityEngine
         public static void Load(string name)
         {
             foreach (GameObject g in objects)
+            {
                 g.inScene = false;
+                g.destroyed = true;
+            }
             objects.Clear();
             routines.Clear();
             doomed.Clear();

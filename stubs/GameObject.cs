@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Object
     {
         public string name;
-        internal bool destroyed;
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -44,12 +43,14 @@ namespace UnityEngine
             Engine.Destroy((GameObject)obj, t);
         }
 
-        // A destroyed object equals null.
+        // A destroyed object, or a component of one, equals null.
         public static bool operator ==(Object a, Object b)
         {
-            bool aGone = (object)a == null || a.destroyed, bGone = (object)b == null || b.destroyed;
+            bool aGone = Gone(a), bGone = Gone(b);
             return aGone || bGone ? aGone && bGone : ReferenceEquals(a, b);
         }
+
+        static bool Gone(Object o) => (object)o == null || ((o as Component)?.gameObject ?? o as GameObject)?.destroyed == true;
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
@@ -64,6 +65,8 @@ namespace UnityEngine
         public Transform transform = new Transform();
         public bool activeSelf = true;
         internal List<Component> components = new List<Component>();
+        // Set when a timed destroy or a scene load removes it.
+        internal bool destroyed;
         // A prefab lives outside the scene: it is not run, hit or shown until it is cloned.
         internal bool inScene = true;
 
