@@ -76,7 +76,7 @@ public class NdMapGenerator : MonoBehaviour
                 X = UnityEngine.Random.Range(-200, 200);
                 Y = UnityEngine.Random.Range(-80, 80);
             }
-            Ist = (GameObject)Instantiate(apple, new Vector3(X, Y, -.5f), transform.rotation);
+            Ist = Instantiate(apple, new Vector3(X, Y, -.5f), transform.rotation);
             RotateObj(Ist);
             Decorations[X + Dec_Eq, Y + Dec_Eq] = 1;
         }
@@ -125,8 +125,8 @@ public class NdMapGenerator : MonoBehaviour
                 X = UnityEngine.Random.Range(-200, 200);
                 Y = UnityEngine.Random.Range(-80, 80);
             }
-            if (Temp <= 10) Ist = (GameObject)Instantiate(barrel2, new Vector3(X, Y, -.5f), transform.rotation);
-            else if (Temp <= 100) Ist = (GameObject)Instantiate(barrel, new Vector3(X, Y, -.5f), transform.rotation);
+            if (Temp <= 10) Ist = Instantiate(barrel2, new Vector3(X, Y, -.5f), transform.rotation);
+            else if (Temp <= 100) Ist = Instantiate(barrel, new Vector3(X, Y, -.5f), transform.rotation);
             RotateObj(Ist);
             Decorations[X + Dec_Eq, Y + Dec_Eq] = 1;
             // A barrel also claims its four orthogonal neighbours, so nothing spawns directly
@@ -149,8 +149,8 @@ public class NdMapGenerator : MonoBehaviour
             X = UnityEngine.Random.Range(-200, 200);
             Y = UnityEngine.Random.Range(-80, 80);
         }
-        if (Temp <= 10) Ist = (GameObject)Instantiate(barrel2, new Vector3(X, Y, -.5f), transform.rotation);
-        else if (Temp <= 100) Ist = (GameObject)Instantiate(barrel, new Vector3(X, Y, -.5f), transform.rotation);
+        if (Temp <= 10) Ist = Instantiate(barrel2, new Vector3(X, Y, -.5f), transform.rotation);
+        else if (Temp <= 100) Ist = Instantiate(barrel, new Vector3(X, Y, -.5f), transform.rotation);
         RotateObj(Ist);
         Decorations[X + Dec_Eq, Y + Dec_Eq] = 1;
         yield return new WaitForSeconds(20);
@@ -195,18 +195,18 @@ public class NdMapGenerator : MonoBehaviour
                 }
                 if (tries != 0)
                 {
-                    if (Temp <= 60) Ist = (GameObject)Instantiate(mushroom1, new Vector3(LastX + ExtraX, LastY + ExtraY, 10), transform.rotation);
-                    else if (Temp <= 90) Ist = (GameObject)Instantiate(mushroom2, new Vector3(LastX + ExtraX, LastY + ExtraY, 10), transform.rotation);
-                    else if (Temp <= 100) Ist = (GameObject)Instantiate(mushroom3, new Vector3(LastX + ExtraX, LastY + ExtraY, 10), transform.rotation);
+                    if (Temp <= 60) Ist = Instantiate(mushroom1, new Vector3(LastX + ExtraX, LastY + ExtraY, 10), transform.rotation);
+                    else if (Temp <= 90) Ist = Instantiate(mushroom2, new Vector3(LastX + ExtraX, LastY + ExtraY, 10), transform.rotation);
+                    else if (Temp <= 100) Ist = Instantiate(mushroom3, new Vector3(LastX + ExtraX, LastY + ExtraY, 10), transform.rotation);
                     RotateObj(Ist);
                     Decorations[LastX + ExtraX + Dec_Eq, LastY + ExtraY + Dec_Eq] = 1;
                 }
             }
             else
             {
-                if (Temp <= 60) Ist = (GameObject)Instantiate(mushroom1, new Vector3(X, Y, 10), transform.rotation);
-                else if (Temp <= 90) Ist = (GameObject)Instantiate(mushroom2, new Vector3(X, Y, 10), transform.rotation);
-                else if (Temp <= 100) Ist = (GameObject)Instantiate(mushroom3, new Vector3(X, Y, 10), transform.rotation);
+                if (Temp <= 60) Ist = Instantiate(mushroom1, new Vector3(X, Y, 10), transform.rotation);
+                else if (Temp <= 90) Ist = Instantiate(mushroom2, new Vector3(X, Y, 10), transform.rotation);
+                else if (Temp <= 100) Ist = Instantiate(mushroom3, new Vector3(X, Y, 10), transform.rotation);
                 RotateObj(Ist);
                 Decorations[X + Dec_Eq, Y + Dec_Eq] = 1;
             }
@@ -232,10 +232,10 @@ public class NdMapGenerator : MonoBehaviour
                 X = UnityEngine.Random.Range(-200, 200);
                 Y = UnityEngine.Random.Range(-80, 80);
             }
-            if (Temp <= 30) Ist = (GameObject)Instantiate(stone1, new Vector3(X, Y, -.5f), transform.rotation);
-            else if (Temp <= 60) Ist = (GameObject)Instantiate(stone2, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 90) Ist = (GameObject)Instantiate(stone3, new Vector3(X, Y, -.5f), transform.rotation);
-            else if (Temp <= 100) Ist = (GameObject)Instantiate(stone4, new Vector3(X, Y, -.5f), transform.rotation);
+            if (Temp <= 30) Ist = Instantiate(stone1, new Vector3(X, Y, -.5f), transform.rotation);
+            else if (Temp <= 60) Ist = Instantiate(stone2, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 90) Ist = Instantiate(stone3, new Vector3(X, Y, -.5f), transform.rotation);
+            else if (Temp <= 100) Ist = Instantiate(stone4, new Vector3(X, Y, -.5f), transform.rotation);
             Decorations[X + Dec_Eq, Y + Dec_Eq] = 1;
             if (30 < Temp && Temp <= 60)
             {
@@ -262,15 +262,15 @@ public class NdMapGenerator : MonoBehaviour
                 X = UnityEngine.Random.Range(-200, 200);
                 Y = UnityEngine.Random.Range(-80, 80);
             }
-            if (Temp <= 14) Ist = (GameObject)Instantiate(grass1, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 28) Ist = (GameObject)Instantiate(grass2, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 42) Ist = (GameObject)Instantiate(grass3, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 56) Ist = (GameObject)Instantiate(grass4, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 70) Ist = (GameObject)Instantiate(smallgrass1, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 84) Ist = (GameObject)Instantiate(smallgrass2, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 98) Ist = (GameObject)Instantiate(smallgrass3, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 99) Ist = (GameObject)Instantiate(leaf1, new Vector3(X, Y, 10), transform.rotation);
-            else if (Temp <= 100) Ist = (GameObject)Instantiate(leaf2, new Vector3(X, Y, 10), transform.rotation);
+            if (Temp <= 14) Ist = Instantiate(grass1, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 28) Ist = Instantiate(grass2, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 42) Ist = Instantiate(grass3, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 56) Ist = Instantiate(grass4, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 70) Ist = Instantiate(smallgrass1, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 84) Ist = Instantiate(smallgrass2, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 98) Ist = Instantiate(smallgrass3, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 99) Ist = Instantiate(leaf1, new Vector3(X, Y, 10), transform.rotation);
+            else if (Temp <= 100) Ist = Instantiate(leaf2, new Vector3(X, Y, 10), transform.rotation);
             RotateObj(Ist);
             Decorations[X + Dec_Eq, Y + Dec_Eq] = 1;
         }
