@@ -335,10 +335,8 @@ public class Movement : MonoBehaviour   //MAIN CHARACTER MOVEMENT
            );
 
         XpDisplay.SetText("Xp: " + xpcount.ToString() + "/" + LevelThreshold.ToString());
-        string hpDisplayText = health.ToString();
-        HpDisplay.SetText(hpDisplayText);
-        string levelDisplayText = LevelCounter.ToString();
-        LevelDisplay.SetText(levelDisplayText);
+        HpDisplay.SetText(health.ToString());
+        LevelDisplay.SetText(LevelCounter.ToString());
     }
 
     #region MOVE
