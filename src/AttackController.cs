@@ -10,7 +10,7 @@ public class AttackController : MonoBehaviour   //When character spawns starts O
 {
     public GameObject player;  //player refrence
     public GameObject dagger;  //dagger obj refrence
-    private bool StartOrb1, StartOrb2;
+    private bool StartOrb2, StartOrb3;
 
     public GameObject BaseAttack1; //Orb or counter attack 1-3 refrences
     public GameObject BaseAttack2;
@@ -56,7 +56,7 @@ public class AttackController : MonoBehaviour   //When character spawns starts O
 
 
     /// <summary>
-    /// Orbs 2 and 3 are hidden here, while StartOrb1/StartOrb2 only let them follow the orbit, so
+    /// Orbs 2 and 3 are hidden here, while StartOrb2/StartOrb3 only let them follow the orbit, so
     /// something else has to reactivate them.
     /// </summary>
     IEnumerator Start()
@@ -66,9 +66,9 @@ public class AttackController : MonoBehaviour   //When character spawns starts O
         StartCoroutine(DaggerAttack());
 
         yield return new WaitForSeconds(0.5f);
-        StartOrb1 = true;
-        yield return new WaitForSeconds(0.5f);
         StartOrb2 = true;
+        yield return new WaitForSeconds(0.5f);
+        StartOrb3 = true;
     }
 
 
@@ -195,10 +195,10 @@ public class AttackController : MonoBehaviour   //When character spawns starts O
     /// </summary>
     public IEnumerator DaggerMove(GameObject obj, float x, float y)
     {
-        Vector3 vector3 = obj.transform.position;
-        vector3.x += DaggerSpeed * Time.deltaTime * x;
-        vector3.y += DaggerSpeed * Time.deltaTime * y;
-        obj.transform.position = vector3;
+        Vector3 pos = obj.transform.position;
+        pos.x += DaggerSpeed * Time.deltaTime * x;
+        pos.y += DaggerSpeed * Time.deltaTime * y;
+        obj.transform.position = pos;
 
         // The 0.001s wait resumes about once a frame, so the dagger moves roughly every frame.
         yield return new WaitForSeconds(0.001f);
@@ -212,8 +212,8 @@ public class AttackController : MonoBehaviour   //When character spawns starts O
     public void Update()
     {
         BaseAttackCircle1();
-        if (StartOrb1) BaseAttackCircle2();
-        if (StartOrb2) BaseAttackCircle3();
+        if (StartOrb2) BaseAttackCircle2();
+        if (StartOrb3) BaseAttackCircle3();
     }
 
     private void BaseAttackCircle1()
